@@ -1309,6 +1309,9 @@ namespace TalneDex
 		{
 			dissableCountTypeButtons();
 			dissableButtonsAtInit();			
+			// Mono fires Resize while it scales the form to its font, before the children are
+			// scaled; laid out once more here, the results panel sits at the right edge.
+			LhFrmMainWindow_Resize(sender, e);
 		}
 		
 		private void btnResetStdCountParams_Click(object sender, System.EventArgs e)
