@@ -1557,8 +1557,8 @@ namespace TalneDex
 
 			if(result == DialogResult.OK)
 			{				
-				// A new handler is added on every print, so the handler list keeps growing. After
-				// n prints, each page is drawn n times.
+				// The handler is taken off before it is added, so each print draws the page once.
+				docToPrint.PrintPage -= new PrintPageEventHandler(this.documentPrintPage);
 				docToPrint.PrintPage += new PrintPageEventHandler(this.documentPrintPage);
 				docToPrint.Print();
 			}
@@ -1657,10 +1657,9 @@ namespace TalneDex
 		}
 
 		/// <summary>
-		/// Copies a packed 3-bytes-per-pixel buffer straight into a 24bpp bitmap with no per-row
-		/// padding. This only lines up when imgWidth*3 is a multiple of 4; otherwise each row's
-		/// stride differs from the buffer layout. imageData must hold at least imgWidth*imgHeight*3
-		/// bytes, e.g. 640x480 needs 921600.
+		/// Copies a packed 3-bytes-per-pixel buffer into a 24bpp bitmap row by row, each row starting
+		/// at the bitmap's Stride, which pads a row to a multiple of 4 bytes. imageData must hold at
+		/// least imgWidth*imgHeight*3 bytes, e.g. 640x480 needs 921600.
 		/// </summary>
 		unsafe private void paintMainPicBox(int imgWidth, int imgHeight, byte[] imageData)
 		{
@@ -1678,12 +1677,16 @@ namespace TalneDex
 				// Bytes are written in the order they come from imageData, and Format24bppRgb
 				// stores blue first. So the native side must supply BGR order, or red and blue
 				// swap.
-				for (int i = 0; i<myBitMap.Height*myBitMap.Width*3; i += 3)
+				for (int row = 0; row<myBitMap.Height; row++)
 				{
-					*(imgPTR) = (byte) imageData[i];
-					*(imgPTR+1) = (byte)imageData[i+1];
-					*(imgPTR+2) = (byte)imageData[i+2];
-					imgPTR=imgPTR+3;
+					byte* rowPTR = imgPTR + row*bmpData.Stride;
+					for (int i = row*myBitMap.Width*3; i<(row+1)*myBitMap.Width*3; i += 3)
+					{
+						*(rowPTR) = (byte) imageData[i];
+						*(rowPTR+1) = (byte)imageData[i+1];
+						*(rowPTR+2) = (byte)imageData[i+2];
+						rowPTR=rowPTR+3;
+					}
 				};
 			}
 			catch (Exception )
@@ -1915,9 +1918,8 @@ namespace TalneDex
 			string fileName; 
 			char[] tempFileName;
 			
-			// Each call to lhCountAndIdentifyWBC receives the same result array for every image,
-			// so the per-type values shown are whatever that call leaves in it after the last
-			// image.
+			// Each call to lhCountAndIdentifyWBC receives the same result array for every image and
+			// adds that image's count of each kind into it, so the values shown cover all images.
 			int[] result = new int[5];
 			int totalCellCount = 0;
 			int imagecount;

@@ -116,8 +116,55 @@ namespace TalneDex
 			this.ResumeLayout(false);
 
 		}
+		/// <summary>
+		/// Writes xslFile, the XSLT 1.0 stylesheet that turns the document of writeDataToXMLFile
+		/// into one HTML page: the lab and its contact, the patient, and the two count tables.
+		/// </summary>
 		public  void createXSLTFile()
 		{
+			if (!Directory.Exists("C:\\config"))
+				Directory.CreateDirectory("C:\\config");
+			StreamWriter writer = new StreamWriter(xslFile);
+			writer.Write(@"<?xml version=""1.0""?>
+<xsl:stylesheet version=""1.0"" xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
+<xsl:output method=""html""/>
+<xsl:template match=""/app"">
+<html>
+<head><title>Meltarel Report</title></head>
+<body>
+<h2><xsl:value-of select=""lab""/></h2>
+<p><xsl:value-of select=""address/street""/>, <xsl:value-of select=""address/city""/><br/>
+Tel: <xsl:value-of select=""tel""/><br/>
+E-mail: <xsl:value-of select=""email""/></p>
+<h3>Patient</h3>
+<table border=""1"">
+<tr><td>Specimen ID</td><td><xsl:value-of select=""patient/specimen""/></td></tr>
+<tr><td>Name</td><td><xsl:value-of select=""patient/name""/></td></tr>
+<tr><td>Date of Birth</td><td><xsl:value-of select=""patient/dob""/></td></tr>
+<tr><td>Sex</td><td><xsl:value-of select=""patient/sex""/></td></tr>
+<tr><td>Date</td><td><xsl:value-of select=""patient/date""/></td></tr>
+<tr><td>MLT</td><td><xsl:value-of select=""patient/mlt""/></td></tr>
+</table>
+<h3>Standard Count</h3>
+<table border=""1"">
+<tr><td>RBC</td><td><xsl:value-of select=""standardCount/RBC""/></td></tr>
+<tr><td>WBC</td><td><xsl:value-of select=""standardCount/WBC""/></td></tr>
+<tr><td>PLT</td><td><xsl:value-of select=""standardCount/PLT""/></td></tr>
+</table>
+<h3>Differential Count</h3>
+<table border=""1"">
+<tr><td>Neutrophils</td><td><xsl:value-of select=""differentialCount/NEU""/></td></tr>
+<tr><td>Eosinophils</td><td><xsl:value-of select=""differentialCount/EOS""/></td></tr>
+<tr><td>Basophils</td><td><xsl:value-of select=""differentialCount/BASO""/></td></tr>
+<tr><td>Lymphocytes</td><td><xsl:value-of select=""differentialCount/LYM""/></td></tr>
+<tr><td>Monocytes</td><td><xsl:value-of select=""differentialCount/MONO""/></td></tr>
+</table>
+</body>
+</html>
+</xsl:template>
+</xsl:stylesheet>
+");
+			writer.Close();
 		}
 		//Retrieves the result, lab and patient data and
 		//creates an xml data file to be used by the xslt.
