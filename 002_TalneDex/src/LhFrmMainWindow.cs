@@ -337,6 +337,9 @@ namespace TalneDex
 			this.lhPicBoxMainImageHolder.Location = new System.Drawing.Point(0, 0);
 			this.lhPicBoxMainImageHolder.Name = "lhPicBoxMainImageHolder";
 			this.lhPicBoxMainImageHolder.Size = new System.Drawing.Size(624, 368);
+			// Under Mono a 24-bit image that covers the whole box is not drawn; the border keeps it
+			// from covering the box's window.
+			this.lhPicBoxMainImageHolder.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.lhPicBoxMainImageHolder.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
 			this.lhPicBoxMainImageHolder.TabIndex = 0;
 			this.lhPicBoxMainImageHolder.TabStop = false;
