@@ -27,6 +27,7 @@ namespace TalneDex.Tests
 				Assert.Equal(new[] {"Print"}, LhTestUi.Answering(delegate { LhTestUi.Click(main, "menuItemPrint_Click"); }));
 				document.PrintPage -= counter;
 				Assert.Equal(1, pagesDrawn);
+				Assert.Single(LhTestUi.Get<Delegate>(document, "PrintPage").GetInvocationList());
 				PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
 				Assert.Single(pages);
 				Bitmap page = (Bitmap)pages[0].Image;
