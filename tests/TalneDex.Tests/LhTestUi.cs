@@ -126,6 +126,28 @@ namespace TalneDex.Tests
 			return file;
 		}
 
+		/// <summary>Saves the count parameters through Edit > Count Parameters, cell dimension 7.</summary>
+		public static void SaveParameters(string dilution, string squares, string volume)
+		{
+			LhParameters parameters = new LhParameters();
+			Get<TextBox>(parameters, "txtDilution").Text = dilution;
+			Get<TextBox>(parameters, "txtSquares").Text = squares;
+			Get<TextBox>(parameters, "txtVolume").Text = volume;
+			Get<TextBox>(parameters, "txtCellDimension").Text = "7";
+			Assert.True(parameters.lhSaveParameters());
+		}
+
+		/// <summary>Saves lab, street, city, tel and email through Edit > Lab Details and its OK.</summary>
+		public static void SaveLabDetails(params string[] values)
+		{
+			LhLabDetails lab = new LhLabDetails();
+			lab.Show();
+			string[] fields = {"txtLab", "txtStreet", "txtCity", "txtTel", "txtEmail"};
+			for(int i = 0; i < fields.Length; i++)
+				Get<TextBox>(lab, fields[i]).Text = values[i];
+			Get<Button>(lab, "btnOK").PerformClick();
+		}
+
 		public static LhFrmMainWindow ShowMainWindow()
 		{
 			LhFrmMainWindow main = new LhFrmMainWindow();

@@ -174,12 +174,7 @@ namespace TalneDex.Tests
 		public void CountParametersAndLabDetailsAreSavedShownAgainAndReadBack()
 		{
 			LhTestUi.NewWorkFolder();
-			LhParameters parameters = new LhParameters();
-			LhTestUi.Get<TextBox>(parameters, "txtDilution").Text = "200";
-			LhTestUi.Get<TextBox>(parameters, "txtSquares").Text = "5";
-			LhTestUi.Get<TextBox>(parameters, "txtVolume").Text = "0.004";
-			LhTestUi.Get<TextBox>(parameters, "txtCellDimension").Text = "7";
-			Assert.True(parameters.lhSaveParameters());
+			LhTestUi.SaveParameters("200", "5", "0.004");
 			Assert.Equal("0.004", LhTestUi.Get<TextBox>(new LhParameters(), "txtVolume").Text);
 			LhStandardCount count = new LhStandardCount(100);
 			Assert.Equal(7, count.cellDimension);
@@ -193,13 +188,8 @@ namespace TalneDex.Tests
 			}
 			Assert.Equal(5, new LhStandardCount(1).countedSquares);
 
-			LhLabDetails lab = new LhLabDetails();
-			lab.Show();
 			string[] values = {"City Lab", "1 Main St", "Kandy", "081 222", "lab@example.org"};
-			string[] fields = {"txtLab", "txtStreet", "txtCity", "txtTel", "txtEmail"};
-			for(int i = 0; i < 5; i++)
-				LhTestUi.Get<TextBox>(lab, fields[i]).Text = values[i];
-			LhTestUi.Get<Button>(lab, "btnOK").PerformClick();
+			LhTestUi.SaveLabDetails(values);
 			Assert.Equal("lab@example.org", LhTestUi.Get<TextBox>(new LhLabDetails(), "txtEmail").Text);
 			LhReport report = new LhReport(new LhFrmMainWindow());
 			report.labData = new ArrayList();

@@ -25,13 +25,8 @@ namespace TalneDex.Tests
 			LhTestUi.NewWorkFolder();
 			LhFrmMainWindow main = LhTestUi.ShowMainWindow();
 			NewPatient(main, "S-1", "Ann Lee");
-			LhLabDetails lab = new LhLabDetails();
 			string[] labValues = {"City Lab", "1 Main St", "Kandy", "081 222", "lab@example.org"};
-			string[] fields = {"txtLab", "txtStreet", "txtCity", "txtTel", "txtEmail"};
-			for(int i = 0; i < 5; i++)
-				LhTestUi.Get<TextBox>(lab, fields[i]).Text = labValues[i];
-			lab.Show();
-			LhTestUi.Get<Button>(lab, "btnOK").PerformClick();
+			LhTestUi.SaveLabDetails(labValues);
 			string[] labels = {"lblRBCVal", "lblWBCVal", "lblPLTVal", "lblNEUVal", "lblEOSVal", "lblBASOVal", "lblLYMVal", "lblMONOVal"};
 			for(int i = 0; i < labels.Length; i++)
 				LhTestUi.Get<Label>(main, labels[i]).Text = (1000 + i) + " uL";

@@ -10,21 +10,11 @@ namespace TalneDex.Tests
 		const int BTN_STD_COUNT = 9, BTN_STD_ITR_COUNT = 10, BTN_WBC_COUNT = 13, BTN_START_COUNT = 16;
 		static readonly Color Cell = Color.FromArgb(90, 60, 70);
 
-		static void SaveParameters(string dilution, string squares, string volume)
-		{
-			LhParameters parameters = new LhParameters();
-			LhTestUi.Get<TextBox>(parameters, "txtDilution").Text = dilution;
-			LhTestUi.Get<TextBox>(parameters, "txtSquares").Text = squares;
-			LhTestUi.Get<TextBox>(parameters, "txtVolume").Text = volume;
-			LhTestUi.Get<TextBox>(parameters, "txtCellDimension").Text = "7";
-			Assert.True(parameters.lhSaveParameters());
-		}
-
 		[Fact]
 		public void AutomaticCountShowsTheCountPerUlAndTheMarkedImageOfAnOddWidth()
 		{
 			LhTestUi.NewWorkFolder();
-			SaveParameters("200", "5", "0.004");
+			LhTestUi.SaveParameters("200", "5", "0.004");
 			Point[] cells = {new Point(20, 20), new Point(90, 30), new Point(160, 25), new Point(280, 40), new Point(60, 120), new Point(150, 140), new Point(270, 150)};
 			LhFrmMainWindow main = LhTestUi.ShowMainWindow();
 			LhTestUi.OpenImages(main, LhTestUi.DrawCells("odd.bmp", 301, 181, 7, cells));
@@ -54,7 +44,7 @@ namespace TalneDex.Tests
 		public void InteractiveCountCountsTheCellsInTheChosenSquareFromClickedExamples()
 		{
 			LhTestUi.NewWorkFolder();
-			SaveParameters("10", "4", "0.1");
+			LhTestUi.SaveParameters("10", "4", "0.1");
 			LhFrmMainWindow main = LhTestUi.ShowMainWindow();
 			LhTestUi.OpenImages(main, LhTestUi.DrawCells("cells.bmp", 300, 200, 6, new Point(15, 15), new Point(40, 25), new Point(90, 20), new Point(150, 100), new Point(250, 170)));
 			LhTestUi.Press(main, BTN_STD_ITR_COUNT);
