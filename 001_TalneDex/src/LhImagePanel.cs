@@ -42,6 +42,7 @@ namespace TalneDex
 			if(index < 0)
 				return;
 			int shownIndex = Convert.ToInt32(this.mainPicBox.Tag.ToString());
+			Control removed = this.Controls[index];
 			this.Controls.RemoveAt(index);
 			for(int i = index; i < this.Controls.Count; i++)
 			{
@@ -61,6 +62,8 @@ namespace TalneDex
 			}
 			else if(index < shownIndex)
 				this.mainPicBox.Tag = (shownIndex - 1).ToString();
+			// Once the picture box shows another tile's image, the removed tile and its image go.
+			removed.Dispose();
 		}
 
 		private Point lhGetThumbernailLocation(LhImageThumbernailControl thumbernail)

@@ -57,6 +57,9 @@ namespace TalneDex
                 {
                     components.Dispose();
                 }
+                // The loaded image goes with the tile, releasing its file.
+                if (lhPicBoxImageThumbernail.Image != null)
+                    lhPicBoxImageThumbernail.Image.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -119,7 +119,9 @@ namespace TalneDex.Tests
 
 			LhTestUi.OpenImages(main, LhTestUi.DrawCells("a.bmp", 60, 40, 5), LhTestUi.DrawCells("b.bmp", 60, 40, 5), LhTestUi.DrawCells("c.bmp", 60, 40, 5));
 			((LhImageThumbernailControl)strip.Controls[1]).lhSelectThumbernail(false);
+			Image deleted = picture.Image;
 			LhTestUi.Click(main, "menuItemDelete_Click");
+			Assert.Throws<ArgumentException>(() => deleted.Width);
 			Assert.Equal(2, strip.lhGetThumbernailCount());
 			Assert.Equal("1", picture.Tag);
 			LhImageThumbernailControl shown = (LhImageThumbernailControl)strip.Controls[1];
