@@ -1,6 +1,8 @@
 // Stand-in for the Internet Explorer ActiveX control AxSHDocVw.AxWebBrowser, which does not exist
 // under Mono. It renders nothing: the page written into its document is shown as plain text, and
-// the document's "Print" command prints that text through a PrintDocument.
+// the document's "Print" command prints that text through a PrintDocument. As in the real control,
+// Navigate returns at once and the new document is there, and ReadyState complete, only once the
+// message loop has run. SHDocVw.tagREADYSTATE stands in for that enumeration of the SHDocVw library.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -14,6 +16,7 @@ namespace AxSHDocVw
 	{
 		private TextBox lhTxtPage;
 		private WebDocument document;
+		private SHDocVw.tagREADYSTATE readyState = SHDocVw.tagREADYSTATE.READYSTATE_UNINITIALIZED;
 
 		public AxWebBrowser()
 		{
@@ -32,16 +35,27 @@ namespace AxSHDocVw
 			get { return this.document; }
 		}
 
+		public SHDocVw.tagREADYSTATE ReadyState
+		{
+			get { return this.readyState; }
+		}
+
 		public void BeginInit() { }
 		public void EndInit() { }
 
 		/// <summary>
-		/// Starts a new, empty document, whatever the address.
+		/// Starts a new, empty document, whatever the address, once the message loop runs.
 		/// </summary>
 		public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
 		{
-			this.document = new WebDocument(this);
-			this.lhTxtPage.Text = "";
+			this.document = null;
+			this.readyState = SHDocVw.tagREADYSTATE.READYSTATE_LOADING;
+			this.BeginInvoke(new MethodInvoker(delegate
+			{
+				this.document = new WebDocument(this);
+				this.lhTxtPage.Text = "";
+				this.readyState = SHDocVw.tagREADYSTATE.READYSTATE_COMPLETE;
+			}));
 		}
 
 		private class WebDocument : mshtml.IHTMLDocument2
@@ -104,5 +118,15 @@ namespace AxSHDocVw
 				e.HasMorePages = this.printLine < this.printLines.Length;
 			}
 		}
+	}
+}
+
+namespace SHDocVw
+{
+	public enum tagREADYSTATE
+	{
+		READYSTATE_UNINITIALIZED = 0,
+		READYSTATE_LOADING = 1,
+		READYSTATE_COMPLETE = 4
 	}
 }

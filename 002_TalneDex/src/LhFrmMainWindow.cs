@@ -669,7 +669,7 @@ namespace TalneDex
 			// 
 			// lhOpenFileDialog
 			// 
-			this.lhOpenFileDialog.Filter = "\"Image Files (*.BMP; *.JPG)|*.BMP;*.JPG|All files (*.*)|*.*\"";
+			this.lhOpenFileDialog.Filter = "Image Files (*.BMP; *.JPG)|*.BMP;*.JPG|All files (*.*)|*.*";
 			this.lhOpenFileDialog.Multiselect = true;
 			// 
 			// stsBarPnlStatus
@@ -1503,11 +1503,12 @@ namespace TalneDex
 			// jpeg, bmp, gif in the filter string.
 			if(this.lhSaveFileDialog.FileName != "")
 			{
+				System.IO.FileStream fileStream = null;
 				try
 				{
 					// Any failure, including no image in the picture box, goes to the error
-					// message. An exception after OpenFile leaves the stream unclosed.
-					System.IO.FileStream fileStream = (System.IO.FileStream)lhSaveFileDialog.OpenFile() ;
+					// message, and the stream is closed in any case.
+					fileStream = (System.IO.FileStream)lhSaveFileDialog.OpenFile() ;
 					switch(this.lhSaveFileDialog.FilterIndex)
 					{
 						case 1 :
@@ -1528,6 +1529,11 @@ namespace TalneDex
 				{
 					MessageBox.Show(this, "Error in Saving Image", "Meltarel Save Image", MessageBoxButtons.OK, MessageBoxIcon.Error);  
 				}		
+				finally
+				{
+					if(fileStream != null)
+						fileStream.Close();
+				}
 			}		
 		}		
 
@@ -1535,8 +1541,11 @@ namespace TalneDex
 		{
 			if(this.lhOpenFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				fileName = lhOpenFileDialog.FileName;
-				lhImagePanel.lhAddImageThumbernail(fileName);
+				foreach(string selectedFile in lhOpenFileDialog.FileNames)
+				{
+					fileName = selectedFile;
+					lhImagePanel.lhAddImageThumbernail(fileName);
+				}
 
 				//Display the selected image in the main picture box.
 				this.lhPicBoxMainImageHolder.Image = Image.FromFile(fileName);			
@@ -1617,7 +1626,6 @@ namespace TalneDex
 		{
 			long cnt = count;
 			MessageBox.Show("Standard Count Completed", "Meltarel Standard Count", MessageBoxButtons.OK, MessageBoxIcon.Information);
-			this.lblRBCStdVal.Text = cnt.ToString();
 			LhStandardCount stdCount = new LhStandardCount(cnt);
 			// Any selected square sets the counted-squares value to 1 for the calculation; without
 			// one, LhStandardCount keeps its own default.
@@ -1631,8 +1639,7 @@ namespace TalneDex
 			LhStandardCountWrapper.lhFillImageDataToByteArray(imageData);
 			paintMainPicBox(imgWidth, imgHeight, imageData);
 			
-			// This message comes after the image is repainted, and no label is updated for type 0,
-			// but the raw count has already been written to lblRBCStdVal above.
+			// This message comes after the image is repainted, and no label is updated for type 0.
 			if(countType == BTN_NEW_COUNT)
 				MessageBox.Show("Please Select a count type");			
 
@@ -1712,13 +1719,16 @@ namespace TalneDex
 					this.menuItemIntrStdCount.Checked = true;					
 					this.lhResultsTab.SelectedTab = this.lhTabPageStandardCount;
 
-					// Holds at most 30 clicked centres. setCellCenters writes row noOfCells-1, so
-					// the 31st click in one session is out of range.
+					// Holds at most 30 clicked centres; setCellCenters writes row noOfCells-1, and
+					// the click handler takes no more once it is full.
 					guiCenters = new int [30, 2];
+					noOfCells = 0;
 					bitMap = new Bitmap(fileName);
 					bitMapCopy = new Bitmap(fileName);
 					bitMapSqr = new Bitmap(fileName);
 					countMode = 1;
+					// A square chosen before this mode was entered is fetched and drawn now.
+					cmbNumSquaresVal_SelectedIndexChanged(sender, e);
 					countCategory = STD_INTR_COUNT;
 					if(!this.lhToolBar.Buttons[BTN_STD_ITR_COUNT].Pushed)
 					{
@@ -1750,18 +1760,17 @@ namespace TalneDex
 		{
 			if(this.bitMap != null)
 			{
-				if(this.countMode == 1)
+				if(this.countMode == 1 && noOfCells < guiCenters.GetLength(0))
 				{
 					LhStandardCountWrapper stdDLLWrapper = new LhStandardCountWrapper(fileName, 1);
 
 					int mouseX = (int) e.X;
 					int mouseY = (int) e.Y;			
 					noOfCells++;
-					// Marks a 4x4 block from mouseX-2 to mouseX+1. SetPixel throws if a click
-					// lands within 2 pixels of the image edge or outside the bitmap.
-					for(int i = mouseX-2; i < mouseX+2; i++)
+					// Marks a 4x4 block from mouseX-2 to mouseX+1, cut at the edges of the bitmap.
+					for(int i = Math.Max(mouseX-2, 0); i < Math.Min(mouseX+2, bitMapCopy.Width); i++)
 					{
-						for(int j = mouseY-2; j < mouseY+2; j++)
+						for(int j = Math.Max(mouseY-2, 0); j < Math.Min(mouseY+2, bitMapCopy.Height); j++)
 						{
 							bitMapCopy.SetPixel(i, j, System.Drawing.Color.DeepSkyBlue);
 						}
@@ -1938,7 +1947,8 @@ namespace TalneDex
 				fileName = ((LhImageThumbernailControl) lhImagePanel.Controls[imagecount]).lhGetImageFilePath();
 				((LhImageThumbernailControl) lhImagePanel.Controls[imagecount]).lhSelectThumbernail(false);
 
-				tempFileName = fileName.ToCharArray();
+				// The native library reads the path up to a terminating NUL.
+				tempFileName = (fileName + "\0").ToCharArray();
 				if(LhDifferentialCountWrapper.lhLoadImage(tempFileName) < 0)
 					MessageBox.Show(this, "Error Loading image in lhDifferentialCount.dll", "Meltarel Differential Count", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				else
@@ -1968,14 +1978,13 @@ namespace TalneDex
 			this.lblMONODifVal.Text = result[MONOCYTES].ToString();
 			this.lblTotCellsCountedDifVal.Text = totalCellCount.ToString();
 
-			// The percentages divide by totalCellCount. If no white cells were found, the double
-			// division gives NaN and that text is shown. Example: 12 neutrophils of 48 cells gives
-			// "25 %".
-			this.lblNEUVal.Text = ((double)result[NEUTROPHILS]* 100/totalCellCount).ToString() + " %";
-			this.lblBASOVal.Text = ((double)result[BASOPHILS]* 100/totalCellCount).ToString() + " %";						
-			this.lblEOSVal.Text = ((double)result[EOSINOPHILS]* 100/totalCellCount).ToString() + " %";
-			this.lblLYMVal.Text = ((double)result[LYMPHOCYTES]* 100/totalCellCount).ToString() + " %";
-			this.lblMONOVal.Text = ((double)result[MONOCYTES]* 100/totalCellCount).ToString() + " %";
+			// The percentages divide by totalCellCount, or by 1 when no white cells were found, so
+			// that each kind then shows "0 %". Example: 12 neutrophils of 48 cells gives "25 %".
+			this.lblNEUVal.Text = ((double)result[NEUTROPHILS]* 100/Math.Max(totalCellCount, 1)).ToString() + " %";
+			this.lblBASOVal.Text = ((double)result[BASOPHILS]* 100/Math.Max(totalCellCount, 1)).ToString() + " %";						
+			this.lblEOSVal.Text = ((double)result[EOSINOPHILS]* 100/Math.Max(totalCellCount, 1)).ToString() + " %";
+			this.lblLYMVal.Text = ((double)result[LYMPHOCYTES]* 100/Math.Max(totalCellCount, 1)).ToString() + " %";
+			this.lblMONOVal.Text = ((double)result[MONOCYTES]* 100/Math.Max(totalCellCount, 1)).ToString() + " %";
 			this.lblTotCellsCountedVal.Text = totalCellCount.ToString();
 		}
 
@@ -2090,7 +2099,7 @@ namespace TalneDex
 		{
 			try
 			{
-				Help.ShowHelp(this, "C:\\Jdoe\\MELTAREL HELP.chm");
+				Help.ShowHelp(this, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MELTAREL HELP.chm"));
 			}
 			catch (Exception hlpExp)
 			{

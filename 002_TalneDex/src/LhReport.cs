@@ -168,7 +168,7 @@ E-mail: <xsl:value-of select=""email""/></p>
 		}
 		//Retrieves the result, lab and patient data and
 		//creates an xml data file to be used by the xslt.
-		public void createDataFile()
+		public bool createDataFile()
 		{
 			// The data file is named after the specimen element of the patient config, so a later
 			// report with the same specimen overwrites the earlier file.
@@ -185,10 +185,10 @@ E-mail: <xsl:value-of select=""email""/></p>
             // Like labData, patientData must exist before the call, since getPatientData adds to
             // the field.
             patientData = getPatientData();
-            writeDataToXMLFile();
+            return writeDataToXMLFile();
 		}
-		//This function writes the actual data to the xml document
-		public void writeDataToXMLFile()
+		//This function writes the actual data to the xml document; false when it could not.
+		public bool writeDataToXMLFile()
 		{
 			// Element order and positional indexes here must match the order the getters read
 			// config elements, and the stylesheet expects these element names.
@@ -274,12 +274,14 @@ E-mail: <xsl:value-of select=""email""/></p>
 				textWriter.WriteEndElement();
 				textWriter.WriteEndElement();
 				textWriter.Flush();
+				return true;
 			}
 			catch(Exception ex)
 			{
-				// Write failures only reach the console, so the report can still be built from a
-				// partial or empty file.
+				// A write failure leaves a partial file, so the user is told and no report is built.
 				Console.WriteLine("Exception: {0}", ex.ToString());
+				MessageBox.Show(this, "Error in Writing Report Data: " + ex.Message, "Meltarel Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
 			}
 			finally
 			{
@@ -394,6 +396,8 @@ E-mail: <xsl:value-of select=""email""/></p>
         /// </summary>
         public string getSpecimenID()
         {
+            if (!File.Exists("C:\\config\\configPatient.xml"))
+                return "";
             XmlTextReader reader = new XmlTextReader("C:\\config\\configPatient.xml");
             reader.XmlResolver = null;
             string str="";
@@ -421,12 +425,17 @@ E-mail: <xsl:value-of select=""email""/></p>
 			{
 				createXSLTFile();
 			}
-			this.createDataFile();
-			this.setBrowserHtml(this.CreateReport(xmlFileName,xslFile));	
+			if(this.createDataFile())
+				this.setBrowserHtml(this.CreateReport(xmlFileName,xslFile));	
+			else
+				this.Close();
 		}
 
 		private void setBrowserHtml(string html)
 		{
+			// The blank page loads asynchronously; its document is there once it is complete.
+			while(this.axWebBrowser1.ReadyState != SHDocVw.tagREADYSTATE.READYSTATE_COMPLETE)
+				Application.DoEvents();
 			// Clears the current document and writes the report HTML in its place.
 			IHTMLDocument2 doc = this.axWebBrowser1.Document as IHTMLDocument2;			
 			doc.clear();

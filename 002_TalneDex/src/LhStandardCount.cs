@@ -36,30 +36,36 @@ namespace TalneDex
 			{
 				XmlTextReader reader =new XmlTextReader(fileName);
 				reader.XmlResolver = null;
-				while(reader.Read())
+				try
 				{
-					if (reader.NodeType == XmlNodeType.Element) 
+					while(reader.Read())
 					{
-						if(reader.LocalName.Equals("dilution"))
+						if (reader.NodeType == XmlNodeType.Element) 
 						{
-							dilusionFactor=Convert.ToDouble(reader.ReadString());
-						}
-						if(reader.LocalName.Equals("squares"))
-						{
-							// Convert.ToInt16 fails on values above 32767.
-							countedSquares=Convert.ToInt16(reader.ReadString());
-						}
-						if(reader.LocalName.Equals("volume"))
-						{
-							volumeAboveOneSquare=Convert.ToDouble(reader.ReadString());
-						}
-						if(reader.LocalName.Equals("cellDimension"))
-						{
-							cellDimension=Convert.ToInt16(reader.ReadString());
+							if(reader.LocalName.Equals("dilution"))
+							{
+								dilusionFactor=Convert.ToDouble(reader.ReadString());
+							}
+							if(reader.LocalName.Equals("squares"))
+							{
+								// Convert.ToInt16 fails on values above 32767.
+								countedSquares=Convert.ToInt16(reader.ReadString());
+							}
+							if(reader.LocalName.Equals("volume"))
+							{
+								volumeAboveOneSquare=Convert.ToDouble(reader.ReadString());
+							}
+							if(reader.LocalName.Equals("cellDimension"))
+							{
+								cellDimension=Convert.ToInt16(reader.ReadString());
+							}
 						}
 					}
 				}
-				reader.Close();
+				finally
+				{
+					reader.Close();
+				}
 			}
 
 		}

@@ -44,8 +44,8 @@ namespace TalneDex
 		public LhStandardCountWrapper(string fileName , int mode)
 		{
 			this.setMode(mode);
-			fileNameArray=fileName.ToCharArray();
-			// The native library receives the path as a char array with no terminator added.
+			// The native library reads the path up to a terminating NUL, which is added here.
+			fileNameArray=(fileName+"\0").ToCharArray();
 			lhInitStandardCount(fileNameArray,mode);
 		}
 		public void setMode(int inputMode)

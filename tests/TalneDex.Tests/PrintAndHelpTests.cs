@@ -52,7 +52,7 @@ namespace TalneDex.Tests
 			for(int wait = 0; wait < 100 && !File.Exists(args); wait++)
 				Thread.Sleep(100);
 			string file = File.ReadAllText(args).Trim();
-			Assert.Equal("C:/Jdoe/MELTAREL HELP.chm", file);
+			Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MELTAREL HELP.chm"), file);
 			byte[] header = new byte[4];
 			using(FileStream chm = File.OpenRead(file))
 				chm.Read(header, 0, 4);

@@ -24,6 +24,9 @@ namespace TalneDex.Tests
 		{
 			LhTestUi.NewWorkFolder();
 			LhFrmMainWindow main = LhTestUi.ShowMainWindow();
+			LhReport refused = new LhReport(main);
+			Assert.Equal(new[] {"", "", "Meltarel Report"}, LhTestUi.Answering(refused.Show));
+			Assert.True(refused.IsDisposed);
 			NewPatient(main, "S-1", "Ann Lee");
 			string[] labValues = {"City Lab", "1 Main St", "Kandy", "081 222", "lab@example.org"};
 			LhTestUi.SaveLabDetails(labValues);

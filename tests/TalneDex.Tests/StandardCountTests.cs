@@ -33,10 +33,12 @@ namespace TalneDex.Tests
 			}
 			Assert.Equal(Color.FromArgb(235, 235, 235).ToArgb(), shown.GetPixel(300, 180).ToArgb());
 
+			LhTestUi.OpenImages(main, LhTestUi.DrawCells("three.bmp", 120, 80, 7, new Point(20, 20), new Point(60, 40), new Point(100, 60)));
 			LhTestUi.Press(main, BTN_WBC_COUNT);
 			LhTestUi.Answering(delegate { LhTestUi.Press(main, BTN_START_COUNT); });
-			Assert.Equal("7", LhTestUi.Get<Label>(main, "lblWBCStdVal").Text);
-			Assert.Equal(70000.0.ToString() + " uL", LhTestUi.Get<Label>(main, "lblWBCVal").Text);
+			Assert.Equal("3", LhTestUi.Get<Label>(main, "lblWBCStdVal").Text);
+			Assert.Equal(30000.0.ToString() + " uL", LhTestUi.Get<Label>(main, "lblWBCVal").Text);
+			Assert.Equal("7", LhTestUi.Get<Label>(main, "lblRBCStdVal").Text);
 			main.Close();
 		}
 
@@ -47,6 +49,8 @@ namespace TalneDex.Tests
 			LhTestUi.SaveParameters("10", "4", "0.1");
 			LhFrmMainWindow main = LhTestUi.ShowMainWindow();
 			LhTestUi.OpenImages(main, LhTestUi.DrawCells("cells.bmp", 300, 200, 6, new Point(15, 15), new Point(40, 25), new Point(90, 20), new Point(150, 100), new Point(250, 170)));
+			ComboBox square = LhTestUi.Get<ComboBox>(main, "cmbNumSquaresVal");
+			square.SelectedIndex = 2;
 			LhTestUi.Press(main, BTN_STD_ITR_COUNT);
 			PictureBox picture = LhTestUi.Get<PictureBox>(main, "lhPicBoxMainImageHolder");
 			Label selected = LhTestUi.Get<Label>(main, "lblNumberOfSelectedCellsVal");
@@ -57,7 +61,7 @@ namespace TalneDex.Tests
 			Assert.Equal("2", selected.Text);
 			Assert.Equal(Color.DeepSkyBlue.ToArgb(), ((Bitmap)picture.Image).GetPixel(150, 100).ToArgb());
 
-			LhTestUi.Get<ComboBox>(main, "cmbNumSquaresVal").SelectedIndex = 1;
+			square.SelectedIndex = 1;
 			Assert.Equal(Color.DeepSkyBlue.ToArgb(), ((Bitmap)picture.Image).GetPixel(59, 30).ToArgb());
 			Assert.Equal(new[] {"Meltarel Standard Count"}, LhTestUi.Answering(delegate { LhTestUi.Click(main, "btnStartInteractiveStdCount_Click"); }));
 			Assert.Equal("2", LhTestUi.Get<Label>(main, "lblRBCStdVal").Text);
@@ -67,6 +71,16 @@ namespace TalneDex.Tests
 			LhTestUi.Click(main, "btnResetStdCountParams_Click");
 			Assert.Equal("", selected.Text);
 			Assert.Equal(new[] {"Meltarel Interactive Count"}, LhTestUi.Answering(delegate { LhTestUi.Click(main, "btnStartInteractiveStdCount_Click"); }));
+
+			// A click at the image's corner is marked; clicks past the 30 centres are not taken.
+			for(int click = 0; click < 31; click++)
+				LhTestUi.Call(main, "lhPicBoxMainImageHolder_MouseDown", picture, new MouseEventArgs(MouseButtons.Left, 1, click * 9, 0, 0));
+			Assert.Equal("30", selected.Text);
+			Assert.Equal(Color.DeepSkyBlue.ToArgb(), ((Bitmap)picture.Image).GetPixel(0, 0).ToArgb());
+			LhTestUi.Press(main, BTN_STD_ITR_COUNT);
+			LhTestUi.Press(main, BTN_STD_ITR_COUNT);
+			LhTestUi.Call(main, "lhPicBoxMainImageHolder_MouseDown", picture, new MouseEventArgs(MouseButtons.Left, 1, 150, 100, 0));
+			Assert.Equal("1", selected.Text);
 			main.Close();
 		}
 
