@@ -1547,8 +1547,8 @@ namespace TalneDex
 					lhImagePanel.lhAddImageThumbernail(fileName);
 				}
 
-				//Display the selected image in the main picture box.
-				this.lhPicBoxMainImageHolder.Image = Image.FromFile(fileName);			
+				//Display the selected image, as its thumbnail loaded it, in the main picture box.
+				((LhImageThumbernailControl) lhImagePanel.Controls[lhImagePanel.Controls.Count - 1]).lhSelectThumbernail(false);
 				this.lhImagePanel.AutoScroll = true;
 			}
 		}

@@ -164,7 +164,9 @@ namespace TalneDex.Tests
 			LhTestUi.OpenImages(main, LhTestUi.DrawCells("a.bmp", 60, 40, 5), LhTestUi.DrawCells("b.bmp", 60, 40, 5));
 			LhTestUi.Get<Label>(main, "lblRBCVal").Text = "5 uL";
 			LhTestUi.Get<Label>(main, "lblNEUDifVal").Text = "3";
+			Image shown = LhTestUi.Get<PictureBox>(main, "lhPicBoxMainImageHolder").Image;
 			LhTestUi.Click(main, "menuItemResetCount_Click");
+			Assert.Throws<ArgumentException>(() => shown.Width);
 			Assert.Equal(0, LhTestUi.Get<LhImagePanel>(main, "lhImagePanel").lhGetThumbernailCount());
 			Assert.Equal("-1", LhTestUi.Get<PictureBox>(main, "lhPicBoxMainImageHolder").Tag);
 			foreach(object value in main.getFinalResult())
