@@ -157,7 +157,7 @@ namespace TalneDex
 		const int LYMPHOCYTES = 3;
 		const int MONOCYTES = 4;
 
-		private int countType =0;
+		private int countType = BTN_NEW_COUNT;
 		private int countCategory = 0;
 
 		public string fileName = "";
@@ -1659,10 +1659,9 @@ namespace TalneDex
 				this.lblPLTVal.Text = (stdCount.performCalculation()).ToString() + " uL";				
 			}
 
-			// 2 and 3 are the values of STD_INTR_COUNT and STD_COUNT.
-			if(countCategory == 2)
+			if(countCategory == STD_INTR_COUNT)
 				this.lblStdCountTypeStdVal.Text = "Interactive Count";
-			if(countCategory == 3)
+			if(countCategory == STD_COUNT)
 				this.lblStdCountTypeStdVal.Text = "Automated Count";
 		}
 
