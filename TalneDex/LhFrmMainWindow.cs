@@ -1556,7 +1556,7 @@ namespace TalneDex
 		private void documentPrintPage(object sender, PrintPageEventArgs e)
 		{
 			Bitmap printImage = (Bitmap)this.lhPicBoxMainImageHolder.Image;			
-			e.Graphics.DrawImage((Image) printImage, new Point(10, 10));			
+			e.Graphics.DrawImage(printImage, new Point(10, 10));			
 		}
 
 		private void menuItemPrint_Click(object sender, System.EventArgs e)
@@ -1681,7 +1681,7 @@ namespace TalneDex
 			IntPtr pointer = bmpData.Scan0;
 			try
 			{
-				byte* imgPTR = (byte*) (void *) pointer;
+				byte* imgPTR = (byte*) pointer;
 
 				// Bytes are written in the order they come from imageData, and Format24bppRgb
 				// stores blue first. So the native side must supply BGR order, or red and blue
@@ -1691,9 +1691,9 @@ namespace TalneDex
 					byte* rowPTR = imgPTR + row*bmpData.Stride;
 					for (int i = row*myBitMap.Width*3; i<(row+1)*myBitMap.Width*3; i += 3)
 					{
-						*(rowPTR) = (byte) imageData[i];
-						*(rowPTR+1) = (byte)imageData[i+1];
-						*(rowPTR+2) = (byte)imageData[i+2];
+						*(rowPTR) = imageData[i];
+						*(rowPTR+1) = imageData[i+1];
+						*(rowPTR+2) = imageData[i+2];
 						rowPTR=rowPTR+3;
 					}
 				};
@@ -1763,8 +1763,8 @@ namespace TalneDex
 				{
 					LhStandardCountWrapper stdDLLWrapper = new LhStandardCountWrapper(fileName, 1);
 
-					int mouseX = (int) e.X;
-					int mouseY = (int) e.Y;			
+					int mouseX = e.X;
+					int mouseY = e.Y;			
 					noOfCells++;
 					// Marks a 4x4 block from mouseX-2 to mouseX+1, cut at the edges of the bitmap.
 					for(int i = Math.Max(mouseX-2, 0); i < Math.Min(mouseX+2, bitMapCopy.Width); i++)

@@ -78,7 +78,7 @@ namespace TalneDex
                 this.lhDeSelectThumbernailAt(System.Convert.ToInt32((string)this.mainPicBox.Tag));
             // The previous tile is cleared before this tile's index is stored, so clicking the
             // selected tile again clears it and then marks it selected once more.
-            this.mainPicBox.Tag = new string(this.index.ToString().ToCharArray());
+            this.mainPicBox.Tag = this.index.ToString();
             this.lhPnlImageHolder.BackColor = SystemColors.Info;
             this.selected = true;
         }
