@@ -1302,7 +1302,6 @@ namespace TalneDex
 			lhTabPanelHolder.Height = newHeight;
 
 			int picPanelWeight = lhMainPicBoxHolderPanel.Width;
-			int picPanelHeight = lhMainPicBoxHolderPanel.Height;
 
 			Size newPicBoxSize = new Size(picPanelWeight + widthChange - 1, newHeight);
 			lhMainPicBoxHolderPanel.Size = newPicBoxSize;
@@ -1615,18 +1614,16 @@ namespace TalneDex
 	
 		private void lhStartAutoStandardCount()
 		{
-			long count = 0;
 			LhStandardCountWrapper stdCountWrapper = new LhStandardCountWrapper(fileName, 0);
-			count = stdCountWrapper.count();
+			long count = stdCountWrapper.count();
 			displayCountResults(count);
 						
 		}
 
 		private void displayCountResults(long count)
 		{
-			long cnt = count;
 			MessageBox.Show("Standard Count Completed", "Meltarel Standard Count", MessageBoxButtons.OK, MessageBoxIcon.Information);
-			LhStandardCount stdCount = new LhStandardCount(cnt);
+			LhStandardCount stdCount = new LhStandardCount(count);
 			// Any selected square sets the counted-squares value to 1 for the calculation; without
 			// one, LhStandardCount keeps its own default.
 			if(this.cmbNumSquaresVal.SelectedIndex > 0)
@@ -1645,17 +1642,17 @@ namespace TalneDex
 
 			if(countType == BTN_RBC_COUNT)
 			{
-				this.lblRBCStdVal.Text = cnt.ToString();
+				this.lblRBCStdVal.Text = count.ToString();
 				this.lblRBCVal.Text = (stdCount.performCalculation()).ToString() + " uL";				
 			}
 			else if(countType == BTN_WBC_COUNT)
 			{
-				this.lblWBCStdVal.Text = cnt.ToString();
+				this.lblWBCStdVal.Text = count.ToString();
 				this.lblWBCVal.Text = (stdCount.performCalculation()).ToString() + " uL";				
 			}
 			else if(countType == BTN_PLT_COUNT)
 			{
-				this.lblPLTSTDVal.Text = cnt.ToString();
+				this.lblPLTSTDVal.Text = count.ToString();
 				this.lblPLTVal.Text = (stdCount.performCalculation()).ToString() + " uL";				
 			}
 
@@ -1934,9 +1931,7 @@ namespace TalneDex
 			int[] result = new int[5];
 			int totalCellCount = 0;
 			int imagecount;
-			int i = -1;			
-
-			i = lhImagePanel.lhGetThumbernailCount();
+			int i = lhImagePanel.lhGetThumbernailCount();
 
 			// Thumbnail controls are assumed to be the first i children of lhImagePanel, in order,
 			// and all of type LhImageThumbernailControl. Any other control type in that range
@@ -2108,8 +2103,7 @@ namespace TalneDex
 
 		private void menuItemResetCount_Click(object sender, System.EventArgs e)
 		{
-			int i = -1;
-			i = lhImagePanel.lhGetThumbernailCount();			
+			int i = lhImagePanel.lhGetThumbernailCount();			
 			
 			for(int j = 0; j< i; j++)
 			{				

@@ -173,9 +173,6 @@ E-mail: <xsl:value-of select=""email""/></p>
 			// The data file is named after the specimen element of the patient config, so a later
 			// report with the same specimen overwrites the earlier file.
 			xmlFileName="C:\\data\\"+getSpecimenID()+".xml";
-			resultData=new System.Collections.ArrayList();
-			// The new list is replaced by the parent form's list, so resultData is whatever
-			// getFinalResult returns.
 			resultData=parentForm.getFinalResult();
             labData = new System.Collections.ArrayList();
             // labData must be a live list before this call, because getLabData appends to the
@@ -192,8 +189,7 @@ E-mail: <xsl:value-of select=""email""/></p>
 		{
 			// Element order and positional indexes here must match the order the getters read
 			// config elements, and the stylesheet expects these element names.
-			XmlTextWriter textWriter =null;
-			textWriter =new XmlTextWriter(xmlFileName,null);
+			XmlTextWriter textWriter =new XmlTextWriter(xmlFileName,null);
 			try
 			{	
 				

@@ -77,33 +77,24 @@ namespace TalneDex
 
 		public int getSquareX(int sqrNo)
 		{
-			int val=lhGetSquareX(sqrNo);
-			return val;
-                  
+			return lhGetSquareX(sqrNo);
 		}
 		public int getSquareY(int sqrNo)
 		{
-			int val=lhGetSquareY(sqrNo);
-			return val;
-                  
+			return lhGetSquareY(sqrNo);
 		}
 		public int getSquareWidth(int sqrNo)
 		{
-			int val=lhGetSquareWidth(sqrNo);
-			return val;
-                  
+			return lhGetSquareWidth(sqrNo);
 		}
 		public int getSquareHeight(int sqrNo)
 		{
-			int val=lhGetSquareHeight(sqrNo);
-			return val;
-                  
+			return lhGetSquareHeight(sqrNo);
 		}
 
 		public Bitmap lhCopyImage(Bitmap srcBitmap)
 		{
-			Bitmap dstBitmap=new Bitmap(srcBitmap);					     
-			return dstBitmap;
+			return new Bitmap(srcBitmap);
 		}
 
 		/// <summary>
