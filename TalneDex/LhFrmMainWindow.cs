@@ -1301,9 +1301,9 @@ namespace TalneDex
 			lhTabPanelHolder.Location = new Point(tabPnlX + widthChange - 1, tabPnlY);
 			lhTabPanelHolder.Height = newHeight;
 
-			int picPanelWeight = lhMainPicBoxHolderPanel.Width;
+			int picPanelWidth = lhMainPicBoxHolderPanel.Width;
 
-			Size newPicBoxSize = new Size(picPanelWeight + widthChange - 1, newHeight);
+			Size newPicBoxSize = new Size(picPanelWidth + widthChange - 1, newHeight);
 			lhMainPicBoxHolderPanel.Size = newPicBoxSize;
 		}
 
@@ -1338,7 +1338,7 @@ namespace TalneDex
 			// such as menuItemAutoStdCount_Click read the button's Pushed state.
 			lhEnableDissableToolBarButtonsAndSetCountType(this.lhToolBar.Buttons.IndexOf(e.Button));
 
-			lhCallTollButtonRelatedFunction(this.lhToolBar.Buttons.IndexOf(e.Button), sender, e);			
+			lhCallToolButtonRelatedFunction(this.lhToolBar.Buttons.IndexOf(e.Button), sender, e);			
 		}
 
 		private void lhEnableDissableToolBarButtonsAndSetCountType(int buttonIndex)
@@ -1442,7 +1442,7 @@ namespace TalneDex
 			}
 		}
 
-		private void lhCallTollButtonRelatedFunction(int buttonIndex, object sender, System.EventArgs e)
+		private void lhCallToolButtonRelatedFunction(int buttonIndex, object sender, System.EventArgs e)
 		{
 			switch(buttonIndex)
 			{
